@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class Cutscene1 : MonoBehaviour
+{
+    [SerializeField] private GameObject black;
+    private bool opened;
+    /// <summary>
+    /// The scene opens behind the opaque overlay and fades it away.
+    /// </summary>
+    void Start()
+    {
+        lighter();
+    }
+    void Update()
+    {
+        // opened latches on key-down and clears on key-up, so holding Space advances only one
+        // slide.
+        if (Input.GetKeyDown(KeyCode.Space) && !opened)
+        {
+            change();
+            opened = true;
+        }
+    else
+        {
+            if (Input.GetKeyUp(KeyCode.Space))
+            {
+                
+                opened = false;
+            }
+        }
+    }
+    void lighter()
+    {
+        Lighter lighter = black.GetComponent<Lighter>();
+        StartCoroutine(lighter.make());
+    }
+    /// <summary>
+    /// Not called from this class.
+    /// </summary>
+    void darker()
+    {
+        Darker darker = black.GetComponent<Darker>();
+        StartCoroutine(darker.Make());
+    }
+    void change()
+    {
+        ChangeSprite darker = black.GetComponent<ChangeSprite>();
+        StartCoroutine(darker.Make());
+    }
+}

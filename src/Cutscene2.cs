@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class Cutscene2 : MonoBehaviour
+{
+    [SerializeField] private GameObject black;
+    private bool opened;
+    void Start()
+    {
+        lighter();
+    }
+    void Update()
+    {
+        // One advance per press: the latch clears only when Space is released.
+        if (Input.GetKeyDown(KeyCode.Space) && !opened)
+        {
+            change();
+            opened = true;
+        }
+    else
+        {
+            if (Input.GetKeyUp(KeyCode.Space))
+            {
+                
+                opened = false;
+            }
+        }
+    }
+    void lighter()
+    {
+        Lighter lighter = black.GetComponent<Lighter>();
+        StartCoroutine(lighter.make());
+    }
+    void darker()
+    {
+        Darker darker = black.GetComponent<Darker>();
+        StartCoroutine(darker.Make());
+    }
+    void change()
+    {
+        ChangeSprite2 darker = black.GetComponent<ChangeSprite2>();
+        StartCoroutine(darker.Make());
+    }
+}
