@@ -31,6 +31,8 @@ public class ChangeSprite : MonoBehaviour
     /// </summary>
     public IEnumerator Make()
     {
+        // Lighter turns the overlay off once it is clear, so it is shown again before the fade.
+        gameObject.SetActive(true);
         darkness = GetComponent<Image>().color;
         // Alpha climbs past 1 before the loop ends, so the fade-out starts from slightly above
         // full opacity.

@@ -16,6 +16,8 @@ public class ChangeSprite2 : MonoBehaviour
     private int i=1;
     public IEnumerator Make()
     {
+        // Lighter turns the overlay off once it is clear, so it is shown again before the fade.
+        gameObject.SetActive(true);
         darkness = GetComponent<Image>().color;
         while (darkness.a<=1f) 
         {
