@@ -121,10 +121,7 @@ public class WordInteract3 : MonoBehaviour
                         newword = Instantiate(words[7]);
                         newword.transform.position = transform.position;
                         if (!originality) Destroy(this.gameObject);
-                        // Same result as the other cases: the partner is destroyed only if it is
-                        // not an original.
-                        if (collision1.gameObject.GetComponent<WordInteract3>().originality) break;
-                        Destroy(collision1.gameObject);
+                        if (!collision1.gameObject.GetComponent<WordInteract3>().originality) Destroy(collision1.gameObject);
 
                         break;
 

@@ -81,10 +81,7 @@ public class WordInteract4 : MonoBehaviour
                         newword = Instantiate(words[3]);
                         newword.transform.position = transform.position;
                         if (!originality) Destroy(this.gameObject);
-                        // The partner is destroyed only if it is not an original, as in the other
-                        // cases.
-                        if (collision1.gameObject.GetComponent<WordInteract4>().originality) break;
-                        Destroy(collision1.gameObject);
+                        if (!collision1.gameObject.GetComponent<WordInteract4>().originality) Destroy(collision1.gameObject);
                         break;
 
 
