@@ -44,7 +44,7 @@ public class Cutscene1 : MonoBehaviour
     }
     void change()
     {
-        ChangeSprite darker = black.GetComponent<ChangeSprite>();
-        StartCoroutine(darker.Make());
+        ChangeSprite changeSprite = black.GetComponent<ChangeSprite>();
+        StartCoroutine(changeSprite.Make());
     }
 }

@@ -37,7 +37,7 @@ public class Cutscene2 : MonoBehaviour
     }
     void change()
     {
-        ChangeSprite2 darker = black.GetComponent<ChangeSprite2>();
-        StartCoroutine(darker.Make());
+        ChangeSprite2 changeSprite = black.GetComponent<ChangeSprite2>();
+        StartCoroutine(changeSprite.Make());
     }
 }

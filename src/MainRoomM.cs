@@ -202,12 +202,12 @@ public class MainRoomM : MonoBehaviour
     private void lighter()
     {
         // black must carry a Lighter component, and a Darker one for darker().
-        var wh = black.GetComponent<Lighter>();
-        StartCoroutine(wh.make());
+        var lighter = black.GetComponent<Lighter>();
+        StartCoroutine(lighter.make());
     }
     private void darker()
     {
-        var wh = black.GetComponent<Darker>();
-        StartCoroutine(wh.Make());
+        var darker = black.GetComponent<Darker>();
+        StartCoroutine(darker.Make());
     }
 }
