@@ -62,7 +62,7 @@ public class ChangeSprite : MonoBehaviour
         if (i==8){
             SceneManager.LoadScene("Mainroom");
         }else{
-            spriteRenderer=background.gameObject.GetComponent<SpriteRenderer>();
+            spriteRenderer=background.GetComponent<SpriteRenderer>();
             spriteRenderer.sprite = sprites[i];
             // Slide 7 has no narration, so the bubble is hidden rather than given the empty last
             // string.

@@ -43,7 +43,7 @@ public class ChangeSprite2 : MonoBehaviour
         if (i==6){
             SceneManager.LoadScene("Credits");
         }else{
-            spriteRenderer=background.gameObject.GetComponent<SpriteRenderer>();
+            spriteRenderer=background.GetComponent<SpriteRenderer>();
             spriteRenderer.sprite = sprites[i];
         }
         // Also incremented on the Credits branch, so i ends at 7 while that scene loads.

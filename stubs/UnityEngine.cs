@@ -78,7 +78,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         /// <summary>A new object goes into the loaded scene.</summary>
         public GameObject(string name)
