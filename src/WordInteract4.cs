@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Word tile for the next level. It has the same drag, merge and tool behaviour as WordInteract3,
+/// Word tile for level 4. It has the same drag, merge and tool behaviour as WordInteract3,
 /// with its own recipe table. A full correct set loads the cutscene instead of showing a panel.
 /// </summary>
 public class WordInteract4 : MonoBehaviour
