@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class Cutscene1 : MonoBehaviour
 {
@@ -15,7 +16,8 @@ public class Cutscene1 : MonoBehaviour
     {
         // opened latches on key-down and clears on key-up, so holding Space advances only one
         // slide.
-        if (Input.GetKeyDown(KeyCode.Space) && !opened)
+        // A press while the overlay is still showing, mid-fade, is ignored, so only one fade runs.
+        if (Input.GetKeyDown(KeyCode.Space) && !opened && black.GetComponent<Image>().color.a <= 0f)
         {
             change();
             opened = true;

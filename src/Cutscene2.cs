@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class Cutscene2 : MonoBehaviour
 {
@@ -11,7 +12,8 @@ public class Cutscene2 : MonoBehaviour
     void Update()
     {
         // One advance per press: the latch clears only when Space is released.
-        if (Input.GetKeyDown(KeyCode.Space) && !opened)
+        // A press while the overlay is still showing, mid-fade, is ignored, so only one fade runs.
+        if (Input.GetKeyDown(KeyCode.Space) && !opened && black.GetComponent<Image>().color.a <= 0f)
         {
             change();
             opened = true;

@@ -24,6 +24,18 @@ public class SceneTests
     static string Slide() => Game.Shown("Slide").GetComponent<SpriteRenderer>().sprite.name;
     static float Alpha(string name) => Game.Shown(name).GetComponent<Image>().color.a;
 
+    /// <summary>Space, then Space again ten frames later, while the fade to black still runs.</summary>
+    static void PressTwiceWithinAFade(Game game)
+    {
+        Input.keyDown = KeyCode.Space;
+        game.Run(1);
+        Input.keyUp = KeyCode.Space;
+        game.Run(10);
+        Assert.InRange(Alpha("Black"), 0.1f, 0.9f);
+        Input.keyDown = KeyCode.Space;
+        game.Run(Game.Settle);
+    }
+
     [Fact]
     public void StartMenuStartsTheStoryShowsCreditsAndQuits()
     {
@@ -61,7 +73,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void HoldingSpaceAdvancesOneSlide()
+    public void HoldingSpaceOrPressingItDuringAFadeAdvancesOneSlide()
     {
         var game = new Game("CutScene1");
         Input.keyDown = KeyCode.Space;
@@ -73,13 +85,17 @@ public class SceneTests
         Assert.Equal("slide1", Slide());
         game.Do("press space");
         Assert.Equal("slide2", Slide());
+        PressTwiceWithinAFade(game);
+        Assert.Equal("slide3", Slide());
     }
 
     [Fact]
     public void EndingCutsceneShowsFiveSlidesThenCredits()
     {
         var game = new Game("CutScene2");
-        for (int i = 1; i <= 5; i++)
+        PressTwiceWithinAFade(game);
+        Assert.Equal("slide1", Slide());
+        for (int i = 2; i <= 5; i++)
         {
             game.Do("press space");
             Assert.Equal("slide" + i, Slide());
