@@ -68,6 +68,8 @@ public class WordInteract4 : MonoBehaviour
                     case "00":
                         newword = Instantiate(words[1]);
                         newword.transform.position = transform.position;
+                        // The partner forms "00" too: it is told not to make a second word 1.
+                        collision1.gameObject.GetComponent<WordInteract4>().tch = false;
                         if (!originality) Destroy(this.gameObject);
                         if (!collision1.gameObject.GetComponent<WordInteract4>().originality) Destroy(collision1.gameObject);
                         break;

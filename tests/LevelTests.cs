@@ -51,6 +51,8 @@ public class LevelTests
     public void Level4WordZeroInEveryFieldEndsTheStory()
     {
         Assert.Contains("loaded CutScene2", Play("Lvl4", "drag Word0 Field1", "drag Word0 Field2", "drag Word0 Field3"));
+        Play("Lvl4", "drag Word0 CloneTooth", "drag Word0(Clone) Word0");
+        Assert.Equal(1, Count("Word1(Clone)"));
     }
 
     [Fact]
