@@ -39,10 +39,10 @@ public class WordInteract : MonoBehaviour
         fields[2] = GameObject.Find("Field3");
         textbubN = GameObject.Find("Panel");
         textbubY = GameObject.Find("PanelY");
-        // Resets the answer flag every time a word starts, so a fresh scene never begins already
-        // solved.
+        // The scene's own words reset the answer flag as the level opens, so a fresh scene never
+        // begins already solved; a word made later leaves a solved sentence solved.
         PlayerPrefs.SetInt("lvl", 1);
-        PlayerPrefs.SetInt("answer", 0);
+        if (originality) PlayerPrefs.SetInt("answer", 0);
         
     }
 
