@@ -37,6 +37,9 @@ public class WordInteract2 : MonoBehaviour
         // This records that level 2 has been reached. It runs on every tile's Start, so the value
         // is written once per tile.
         PlayerPrefs.SetInt("lvl", 2);
+        // The scene's own words start the score afresh, so points left by an earlier visit don't
+        // count.
+        if (originality) PlayerPrefs.SetInt("points", 0);
     }
 
     // Update is called once per frame

@@ -52,6 +52,9 @@ public class WordInteract3 : MonoBehaviour
 
         // Written every time a tile starts, so each tile in the scene rewrites the same value.
         PlayerPrefs.SetInt("lvl", 3);
+        // The scene's own words start the score afresh, so points left by an earlier visit don't
+        // count.
+        if (originality) PlayerPrefs.SetInt("points", 0);
     }
 
     // Update is called once per frame

@@ -33,6 +33,9 @@ public class WordInteract4 : MonoBehaviour
 
         // It writes the same "lvl" value as WordInteract3.
         PlayerPrefs.SetInt("lvl", 3);
+        // The scene's own words start the score afresh, so points left by an earlier visit don't
+        // count.
+        if (originality) PlayerPrefs.SetInt("points", 0);
     }
 
     // Update is called once per frame

@@ -45,6 +45,13 @@ public class LevelTests
         shown = played.Do("press space");
         Assert.Contains("loaded Mainroom", shown);
         Assert.Contains("Hare", shown);
+        // Points from a visit left half done don't count on the next one.
+        Play("Lvl3", "drag Word2 Field1", "press escape", "click ExitButton");
+        Engine.Load("Lvl3");
+        played.Run(Game.Settle);
+        played.Do("drag Word2 Field1");
+        played.Do("drag Word8 Field3");
+        Assert.Contains("Panel (960, 150)", played.Do("drag Word0 Field2"));
     }
 
     [Fact]
